@@ -189,7 +189,7 @@ public static class Scenes
 		Transform ui = canvas.transform;
 		game.UICanvas = canvas;
 
-		game.BGContainer = Obj("BGContainer", null, 0, 0, 5);
+		game.BGContainer = Obj("BGContainer", null);
 		for (int i = 1; i <= 3; i++) Sprite2D("bg_" + i, game.BGContainer.transform, 0, 0, 1280, 720, -10);
 
 		// The face of the doll is ContentHolder's origin: makeup mode zooms in on it.

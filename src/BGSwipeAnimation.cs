@@ -13,17 +13,29 @@ public class BGSwipeAnimation : MonoBehaviour
 
     private void Awake()
     {
+        _initPos = transform.position;
+        _initSize = GetComponent<SpriteRenderer>().bounds.size;
     }
 
+    // Slides in from the right over the view's width.
     public void showBG()
     {
+        LeanTween.cancel(gameObject);
+        gameObject.SetActive(true);
+        transform.position = _initPos + new Vector3(_initSize.x, 0, 0);
+        LeanTween.move(gameObject, _initPos, _animTime).setEase(LeanTweenType.easeOutSine);
     }
 
+    // Slides out to the left, then turns off.
     public void hideBG()
     {
+        LeanTween.cancel(gameObject);
+        LeanTween.move(gameObject, _initPos - new Vector3(_initSize.x, 0, 0), _animTime).setEase(LeanTweenType.easeOutSine).setOnComplete(onHideAnimationComplete);
     }
 
     private void onHideAnimationComplete()
     {
+        gameObject.SetActive(false);
+        transform.position = _initPos;
     }
 }

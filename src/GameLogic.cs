@@ -104,6 +104,7 @@ public class GameLogic : MonoBehaviour {
 	private int _defaultDressupCatId = -1;
 	private int _defaultMakeupCatId = -1;
 	private bool _showRate = true;
+	private float _swipeStartX;
 
 	public List<Category> Categories {
 		get { return _Categories; }
@@ -154,6 +155,11 @@ public class GameLogic : MonoBehaviour {
 			}
 		}
 		
+		// In background mode a horizontal swipe of an eighth of the screen walks the backgrounds.
+		if (Input.GetMouseButtonDown(0)) _swipeStartX = Input.mousePosition.x;
+		if (gameState == CHANGE_BG_STATE && Input.GetMouseButtonUp(0) && Mathf.Abs(Input.mousePosition.x - _swipeStartX) > Screen.width / 8)
+			performSwipe(Input.mousePosition.x < _swipeStartX ? 1 : -1);
+
 		if (Input.GetKeyDown(KeyCode.Menu)) {
             if (GameConfig.MORE_GAMES_ENABLED) {
                 AdPluginsManager.Instance.ShowMoreGames();

@@ -20,7 +20,8 @@ public class LTDescr
 	internal TweenValue start, to;
 	internal Action onComplete;
 
-	public LTDescr setDelay(float delay) { this.delay = delay; return this; }
+	// A tween starts from where its target is when it is made, or after its delay.
+	public LTDescr setDelay(float delay) { this.delay = delay; started = delay <= 0; return this; }
 	public LTDescr setEase(LeanTweenType ease) { this.ease = ease; return this; }
 	public LTDescr setOnComplete(Action onComplete) { this.onComplete = onComplete; return this; }
 
@@ -63,7 +64,7 @@ public class LeanTween : MonoBehaviour
 			DontDestroyOnLoad(go);
 			_runner = go.AddComponent<LeanTween>();
 		}
-		var d = new LTDescr { target = target, time = time, from = from, apply = apply, to = to };
+		var d = new LTDescr { target = target, time = time, from = from, apply = apply, to = to, start = from(), started = true };
 		_runner._tweens.Add(d);
 		return d;
 	}
