@@ -51,7 +51,7 @@ public static class Host
 		return go;
 	}
 
-	static Vector3 ScreenPoint(GameObject go) => Camera.main.WorldToScreenPoint(go.transform.position);
+	static Vector3 ScreenPoint(GameObject go) => (Vector2)Camera.main.WorldToScreenPoint(go.transform.position);
 
 	/// <summary>Press and release: pointer handlers, OnMouseUp, then the Button.</summary>
 	public static void Click(string name, int n = 1)
