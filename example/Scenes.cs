@@ -29,7 +29,9 @@ public static class Scenes
 		GameObject mask = Prefab("lips_makeup_prefab");
 		mask.AddComponent<SpriteMask>();
 		mask.AddComponent<ItemMask>().brush = Art("brush", 20, 20);
-		mask.AddComponent<BoxCollider2D>().size = new Vector2(3, 1.2f);
+		BoxCollider2D area = mask.AddComponent<BoxCollider2D>();
+		area.offset = new Vector2(0, -2.5f);
+		area.size = new Vector2(3, 1.2f);
 		new GameObject("mask_parts").transform.SetParent(mask.transform, false);
 	}
 
@@ -207,7 +209,9 @@ public static class Scenes
 		game.HResDoll = Sprite2D("HResDoll", holder, 0, 0, 800, 1000, 0);
 		game.HResDoll.AddComponent<BigDollAnimator>();
 		GameObject hresLips = Group("lips", game.HResDoll.transform, 0, -2.5f, 300, 120, 2, 12);
-		hresLips.AddComponent<BoxCollider>().size = new Vector3(3, 1.2f, 20);
+		BoxCollider lipsArea = hresLips.AddComponent<BoxCollider>();
+		lipsArea.center = new Vector3(0, -2.5f, 0);
+		lipsArea.size = new Vector3(3, 1.2f, 20);
 		hresLips.AddComponent<ItemCollider>();
 		GameObject hresEyes = Group("eyes", game.HResDoll.transform, 0, 1f, 400, 120, 2, 12);
 
@@ -285,11 +289,11 @@ public static class Scenes
 		game.ScreenShotView = shotView;
 	}
 
-	/// <summary>Items sorted by name under a category object, all hidden, as the game expects.</summary>
+	/// <summary>A category object at its doll's origin with its items, sorted by name, in their place.</summary>
 	static GameObject Group(string name, Transform parent, float x, float y, int width, int height, int count, int order)
 	{
-		GameObject group = Obj(name, parent, x, y);
-		for (int i = 0; i < count; i++) Sprite2D(name + "_" + i, group.transform, 0, 0, width, height, order + i);
+		GameObject group = Obj(name, parent);
+		for (int i = 0; i < count; i++) Sprite2D(name + "_" + i, group.transform, x, y, width, height, order + i);
 		return group;
 	}
 
