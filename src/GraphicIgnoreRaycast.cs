@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
  
-public class GraphicIgnoreRaycast : MonoBehaviour {
+public class GraphicIgnoreRaycast : MonoBehaviour, ICanvasRaycastFilter {
 	
 	/// <summary>
 	/// Returns false for every point, whatever the screen point or camera.

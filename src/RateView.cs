@@ -31,18 +31,16 @@ public class RateView : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Opens the window; immediately skips the pop-in.
+	/// Opens the window; immediately skips its slide in from above the screen.
 	/// </summary>
 	public void show(bool immediately)
 	{
 		_isActive = true;
 		Window.SetActive(true);
-		if (immediately) {
-			Window.transform.localScale = Vector3.one;
-		} else {
-			Window.transform.localScale = Vector3.zero;
-			LeanTween.scale(Window, Vector3.one, _animTime).setEase(LeanTweenType.easeOutSine);
-		}
+		RectTransform rt = Window.GetComponent<RectTransform>();
+		rt.anchoredPosition = immediately ? Vector2.zero : new Vector2(0, Screen.height);
+		if (!immediately)
+			LeanTween.move(rt, Vector2.zero, _animTime).setEase(LeanTweenType.easeOutSine);
 	}
 
 	void onBtnRateClick()

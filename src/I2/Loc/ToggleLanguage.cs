@@ -21,6 +21,7 @@ namespace I2.Loc
 				Index = 0;
 			else
 				Index = (Index+1) % Langs.Count;
+			LocalizationManager.CurrentLanguage = Langs[Index];
 			
 			Invoke("test", 3f);
 		}
