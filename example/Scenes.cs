@@ -119,7 +119,7 @@ public static class Scenes
 
 	// ------------------------------------------------------------------ menu
 
-	static void Menu()
+	public static void Menu()
 	{
 		GameObject languages = new GameObject("I2Languages");
 		LanguageSource source = languages.AddComponent<LanguageSource>();
@@ -172,7 +172,7 @@ public static class Scenes
 
 	// ------------------------------------------------------------------ loading
 
-	static void Loading()
+	public static void Loading()
 	{
 		LoadingLogic loading = new GameObject("LoadingLogic").AddComponent<LoadingLogic>();
 		loading.DefaultCamera = MainCamera();
@@ -182,7 +182,7 @@ public static class Scenes
 
 	// ------------------------------------------------------------------ game
 
-	static void Game()
+	public static void Game()
 	{
 		// First in the scene, so that its Update reads Escape before the views that close on it.
 		GameLogic game = new GameObject("GameLogic").AddComponent<GameLogic>();

@@ -33,6 +33,10 @@ public class AudioManager : MonoBehaviour
 
 	private void OnEnable()
 	{
+		// A later copy destroys itself in Awake and must not play or listen before it goes.
+		if (_instance != this)
+			return;
+
 		gameObject.AddComponent<AudioSource> ();
 		gameObject.AddComponent<AudioSource> ();
 

@@ -161,6 +161,9 @@ public class Item
 	public void SetItem( bool playEffects = true, bool showItemTool = false)
 	{
 		IconButton.GetComponent<ItemButtonClass>().Selected = true;
+
+		if (playEffects)
+			Messenger.Broadcast(GameEvents.ITEM_ON);
 		
 		if (ItemTool != null && showItemTool) {
 

@@ -45,7 +45,6 @@ public class RateView : MonoBehaviour
 
 	void onBtnRateClick()
 	{
-		Messenger.Broadcast(GameEvents.BUTTON_CLICK);
 		Application.OpenURL(GameConfig.RATE_LINK_ANDROID);
 		hide();
 	}

@@ -47,7 +47,7 @@ namespace UnityEngine
 		static HashSet<(Component, Component)> touching = new HashSet<(Component, Component)>();
 		static string pendingScene;
 		static AsyncOperation pendingOperation;
-		static float fixedTime;
+		static float fixedTime, pendingAt;
 
 		public static TextWriter Output = Console.Out;
 		public static string Scene { get; private set; }
@@ -119,7 +119,7 @@ namespace UnityEngine
 			Input.mouseDown = Input.mouseUp = false;
 			foreach (Object o in doomed.ToArray()) DestroyNow(o);
 			doomed.Clear();
-			if (pendingScene != null)
+			if (pendingScene != null && Time.time + 1e-5f >= pendingAt)
 			{
 				string name = pendingScene;
 				pendingScene = null;
@@ -153,7 +153,13 @@ namespace UnityEngine
 			Quitting = false;
 		}
 
-		internal static void RequestLoad(string name, AsyncOperation op) { pendingScene = name; pendingOperation = op; }
+		// LoadLevel loads at the end of the frame; an asynchronous load takes half a second.
+		internal static void RequestLoad(string name, AsyncOperation op)
+		{
+			pendingScene = name;
+			pendingOperation = op;
+			pendingAt = op == null ? 0 : Time.time + 0.5f;
+		}
 
 		internal static IEnumerable<GameObject> Live()
 		{
