@@ -10,7 +10,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0);
 		public RenderTexture targetTexture;
@@ -19,7 +18,6 @@ namespace UnityEngine
 
 		public void CopyFrom(Camera other)
 		{
-			orthographic = other.orthographic;
 			orthographicSize = other.orthographicSize;
 			backgroundColor = other.backgroundColor;
 			transform.position = other.transform.position;
@@ -144,7 +142,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip) { Debug.Log("Audio: play " + (clip == null ? "nothing" : clip.name) + " at volume " + AudioListener.volume); }
 	}
 
-	public class Collider : Behaviour { public bool isTrigger = true; public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero); }
+	public class Collider : Behaviour { public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero); }
 	public class BoxCollider : Collider
 	{
 		public Vector3 center, size = Vector3.one;
@@ -159,7 +157,6 @@ namespace UnityEngine
 
 	public class Collider2D : Behaviour
 	{
-		public bool isTrigger = true;
 		public Vector2 offset;
 		public virtual Bounds bounds => new Bounds(transform.TransformPoint(offset), Vector3.zero);
 	}

@@ -94,7 +94,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
-		public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
 		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 		public T[] GetComponentsInChildren<T>() =>
 			GetComponents<T>().Concat(transform.children.SelectMany(t => t.gameObject.GetComponentsInChildren<T>())).ToArray();
@@ -102,18 +101,8 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Player.Send(this, methodName, null, options);
 		public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Player.Send(this, methodName, value, options);
 
-		/// <summary>An active object by name, or by a path of names from a root.</summary>
-		public static GameObject Find(string name)
-		{
-			if (name.Contains('/'))
-			{
-				string[] path = name.Trim('/').Split(new[] { '/' }, 2);
-				GameObject root = Player.roots.FirstOrDefault(r => r.name == path[0] && r.activeInHierarchy);
-				Transform t = root == null ? null : root.transform.Find(path[1]);
-				return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
-			}
-			return Player.Live().FirstOrDefault(g => g.name == name);
-		}
+		/// <summary>An active object by name.</summary>
+		public static GameObject Find(string name) => Player.Live().FirstOrDefault(g => g.name == name);
 	}
 
 	public class Component : Object
@@ -200,7 +189,6 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			Vector3 wp = position, ws = lossyScale;

@@ -440,7 +440,7 @@ namespace UnityEngine
 		public static int frameCount { get; internal set; }
 	}
 
-	public enum KeyCode { None, Escape, Menu, F5, Space, Return }
+	public enum KeyCode { None, Escape, Menu, F5 }
 
 	public static class Input
 	{

@@ -70,7 +70,6 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 	}
 
 	public class Button : UIBehaviour
@@ -99,7 +98,6 @@ namespace UnityEngine.UI
 	public class VerticalLayoutGroup : UIBehaviour
 	{
 		public RectOffset padding = new RectOffset();
-		public float spacing;
 		void Update()
 		{
 			RectTransform rt = (RectTransform)transform;
@@ -110,7 +108,7 @@ namespace UnityEngine.UI
 				float h = c == null ? 0 : c.sizeDelta.y * c.localScale.y;
 				float x = c == null ? 0 : (c.pivot.x - 0.5f) * c.sizeDelta.x;
 				t.localPosition = new Vector3(x + (padding.left - padding.right) / 2f, y - h * (1 - (c == null ? 0.5f : c.pivot.y)), t.localPosition.z);
-				y -= h + spacing;
+				y -= h;
 			}
 		}
 	}
@@ -120,7 +118,6 @@ namespace UnityEngine.UI
 	public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
 	{
 		public RectTransform content;
-		public bool horizontal, vertical = true;
 		public float elasticity = 0.1f;
 		bool _dragging;
 
@@ -158,7 +155,7 @@ namespace UnityEngine.UI
 		public void OnBeginDrag(PointerEventData eventData) { _dragging = true; }
 		public void OnDrag(PointerEventData eventData)
 		{
-			if (content != null && vertical) Move(eventData.delta.y * Camera.main.orthographicSize * 2 / Screen.height / transform.lossyScale.y);
+			if (content != null) Move(eventData.delta.y * Camera.main.orthographicSize * 2 / Screen.height / transform.lossyScale.y);
 		}
 		public void OnEndDrag(PointerEventData eventData) { _dragging = false; }
 
