@@ -1121,6 +1121,11 @@ public class GameLogic : MonoBehaviour {
 	public void onButtonScreenshot(){
 		ShareScreenShot _shareScreenshotView = ScreenShotView.GetComponent<ShareScreenShot>();
 		_shareScreenshotView.showSplah();
+		// Subscribed once however many shots are taken, so each shot saves and shares once.
+		_shareScreenshotView.animationCompleteEvent -= createScreenShot;
+		_shareScreenshotView.shareEvent -= onButtonShare;
+		_shareScreenshotView.moreGamesEvent -= HandlemoreGamesEvent;
+		_shareScreenshotView.hideEvent -= showRateWindow;
 		_shareScreenshotView.animationCompleteEvent += createScreenShot;
 		_shareScreenshotView.shareEvent += onButtonShare;
 		_shareScreenshotView.moreGamesEvent += HandlemoreGamesEvent;

@@ -42,6 +42,8 @@ public class ScreenshotTests : GameTest
 		var jpeg = StbImageSharp.ImageInfo.FromStream(File.OpenRead(Saved())).Value;
 		Assert.Equal((1280, 720), (jpeg.Width, jpeg.Height));
 
+		// A second shot saves and shares once.
+		Run("click BtnClose", "click BtnClose", "click BtnTakeShot", "wait 1.5");
 		Printed();
 		Run("click BtnShare", "wait 0.3");
 		string intent = Printed().Split('\n').Single(l => l.StartsWith("startActivity"));
