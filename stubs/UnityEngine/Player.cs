@@ -192,10 +192,20 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
 			{
-				foreach (Coroutine co in coroutines) if (co.owner == (object)mb) co.done = true;
-				if (mb.onEnabled) { mb.onEnabled = false; Call(mb, "OnDisable"); }
+				Stop(mb);
+				Disable(mb);
 			}
 			foreach (Transform c in go.transform.children.ToArray()) Deactivate(c.gameObject);
+		}
+
+		static void Disable(MonoBehaviour mb)
+		{
+			if (mb.onEnabled) { mb.onEnabled = false; Call(mb, "OnDisable"); }
+		}
+
+		static void Stop(MonoBehaviour mb)
+		{
+			foreach (Coroutine co in coroutines) if (co.owner == (object)mb) co.done = true;
 		}
 
 		internal static void ActiveChanged(GameObject go, bool was)
@@ -210,7 +220,7 @@ namespace UnityEngine
 		{
 			if (loading || !mb.gameObject.activeInHierarchy) return;
 			if (mb.enabled) Wake(mb);
-			else if (mb.onEnabled) { mb.onEnabled = false; Call(mb, "OnDisable"); }
+			else Disable(mb);
 		}
 
 		// ---- messages
@@ -317,8 +327,11 @@ namespace UnityEngine
 			}
 			else if (o is Component c)
 			{
-				if (c is MonoBehaviour mb && mb.onEnabled) { mb.onEnabled = false; Call(mb, "OnDisable"); }
-				if (c is MonoBehaviour m2 && m2.awoken) Call(m2, "OnDestroy");
+				if (c is MonoBehaviour mb)
+				{
+					Disable(mb);
+					if (mb.awoken) Call(mb, "OnDestroy");
+				}
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 				all.Remove(c);
@@ -330,7 +343,7 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray())
 			{
-				foreach (Coroutine co in coroutines) if (co.owner == (object)mb) co.done = true;
+				Stop(mb);
 				if (mb.awoken) Call(mb, "OnDestroy");
 			}
 			foreach (Transform t in g.transform.children.ToArray()) Kill(t.gameObject);
