@@ -158,7 +158,8 @@ public static class Scenes
 		language.AddComponent<SimpleButton>();
 		language.AddComponent<dfSetLanguage>().Language = "French";
 		new GameObject("tk2dLanguage").AddComponent<tk2dChangeLanguage>();
-		new GameObject("ToggleLanguage").AddComponent<ToggleLanguage>();
+		// Disabled, so that the language holds: `send ToggleLanguage test` starts its cycle.
+		new GameObject("ToggleLanguage").AddComponent<ToggleLanguage>().enabled = false;
 		new GameObject("LanguagePopup").AddComponent<LanguagePopup>().Source = source;
 
 		new GameObject("Chartboost").AddComponent<ChartboostSDK.Chartboost>();

@@ -13,8 +13,11 @@ public class BGSwipeAnimation : MonoBehaviour
 
     private void Awake()
     {
-        _initPos = transform.position;
-        _initSize = GetComponent<SpriteRenderer>().bounds.size;
+        // Where BGScaler puts the background and the view's size that it scales it to, as BGScaler
+        // only starts later.
+        _initPos = Vector3.zero;
+        float viewHeight = Camera.main.orthographicSize * 2;
+        _initSize = new Vector3(viewHeight / Screen.height * Screen.width, viewHeight, 0);
     }
 
     // Slides in from the right over the view's width.

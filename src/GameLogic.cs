@@ -197,7 +197,8 @@ public class GameLogic : MonoBehaviour {
 		gameState = EDIT_DRESSUP_STATE;
 		
 		addListeners();		
-		ButtonSoundIsOff.SetActive(false);
+		ButtonSoundIsOff.SetActive(AudioListener.volume == 0);
+		ButtonSoundIsOn.SetActive(AudioListener.volume != 0);
 		
 		
 		// Backgrounds are ordered by object name, so renaming children changes the swipe order and
@@ -308,13 +309,12 @@ public class GameLogic : MonoBehaviour {
 		// shows an interstitial.
 		if (gameState == CHANGE_BG_STATE){
 			BtnMakeUpMode.transform.parent.GetComponent<RectTransform>().anchoredPosition = _upperModeButtonPosition;
+			BtnDressUpMode.transform.parent.GetComponent<RectTransform>().anchoredPosition = _upperModeButtonPosition;
 			BtnChangeBG.transform.parent.GetComponent<ModeButtonView>().show(false);
 			BtnDressUpMode.transform.parent.GetComponent<ModeButtonView>().hide(true);
 			AdPluginsManager.Instance.ShowInterstitialIngame();
 		}
 
-		
-		gameState = EDIT_DRESSUP_STATE;
 		
 		hideAllTools();
 		
@@ -342,6 +342,8 @@ public class GameLogic : MonoBehaviour {
 			LeanTween.scale(ContentHolder, Vector3.one, 0.25f).setOnComplete(onDressUpModeTweenComplete).setEase(easeType);
 			LeanTween.move(ContentHolder, _dressModeSmallDollPos, 0.25f).setEase(easeType);
 		}
+
+		gameState = EDIT_DRESSUP_STATE;
 	}
 	
 	void enterMakeUpMode(){
@@ -356,6 +358,7 @@ public class GameLogic : MonoBehaviour {
 		if (gameState == CHANGE_BG_STATE){
 			ScrollPanels.GetComponent<Animator>().Play("scroll_panels_show");
 			BtnDressUpMode.transform.parent.GetComponent<RectTransform>().anchoredPosition = _upperModeButtonPosition;
+			BtnMakeUpMode.transform.parent.GetComponent<RectTransform>().anchoredPosition = _upperModeButtonPosition;
 			BtnChangeBG.transform.parent.GetComponent<ModeButtonView>().show(false);
 			BtnMakeUpMode.transform.parent.GetComponent<ModeButtonView>().hide(true);
 			BtnDressUpMode.transform.parent.GetComponent<ModeButtonView>().show(false);
@@ -749,9 +752,9 @@ public class GameLogic : MonoBehaviour {
 	
 	void showCategoryItemButtons(int catId){
 		Debug.Log("Cat ID: "+catId);
-		// Leaving a swipe-show category in makeup mode commits or discards its masks before
-		// switching.
-		if (_currentCategory != null && _currentCategory.UseSwipeShow && gameState == EDIT_MAKEUP_STATE){
+		// Leaving a swipe-show category in makeup mode, or leaving makeup for dress-up, commits or
+		// discards its masks before switching.
+		if (_currentCategory != null && _currentCategory.UseSwipeShow && gameState != EDIT_DRESSUP_STATE){
 			clearCtegory(_currentCategory);
 		}
 		hideAllTools();

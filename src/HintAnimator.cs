@@ -16,7 +16,8 @@ public class HintAnimator : MonoBehaviour
 		LeanTween.cancel(gameObject);
 		_toolPosition = position;
 		gameObject.SetActive(true);
-		transform.position = position;
+		// At the tool, in its container, so that it slides in with the tool.
+		transform.localPosition = Vector3.zero;
 		GameLogic.isHintPlaying = true;
 		LeanTween.move(gameObject, position + _handPath, _animTime).setDelay(_startDelay).setEase(LeanTweenType.easeInOutSine).setOnComplete(onHandOverDoll);
 	}

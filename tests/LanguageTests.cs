@@ -27,9 +27,11 @@ public class LanguageTests : GameTest
 	}
 
 	[Fact]
-	public void ToggleLanguageWalksTheLanguagesEveryThreeSeconds()
+	public void ToggleLanguageWalksTheLanguagesEveryThreeSecondsOnlyWhenAsked()
 	{
 		Run("wait 3.1");
+		Assert.Equal("English", LocalizationManager.CurrentLanguage);
+		Run("send ToggleLanguage test");
 		Assert.Equal("French", LocalizationManager.CurrentLanguage);
 		Run("wait 3");
 		Assert.Equal("Spanish", LocalizationManager.CurrentLanguage);

@@ -27,8 +27,11 @@ public class MakeupTests : GameTest
 		Assert.Equal("lips_0(Clone)", mask.MaskedSprites.Single().name);
 		Assert.True(GameLogic.isHintPlaying);
 		Assert.NotNull(Obj("hintAnimation"));
+		// The hand slides in with the tool.
+		Run("wait 0.2");
+		Assert.Equal(tools.position, Obj("hintAnimation").transform.position);
 
-		Run("wait 0.5");
+		Run("wait 0.3");
 		Assert.Equal(new Vector3(4, -2.5f, -9), tools.position);
 		Assert.NotNull(Obj("lipstick_0"));
 		Run("wait 2.5");
@@ -73,5 +76,9 @@ public class MakeupTests : GameTest
 		Assert.False(lips.Items[1].HResItemSprite.activeSelf);
 		Assert.True(lips.Items[0].HResItemSprite.activeSelf);
 		Assert.Equal(0, lips.CurrentItemID);
+
+		// Leaving makeup, here through background mode, keeps a painted item on the small doll.
+		Run("click lips(Clone)", "click btn_item(Clone) 2", "wait 0.5", AcrossTheLips, "click BtnChangeBG", "click BtnDressUpMode", "wait 1");
+		Assert.Equal(new[] { "lips_1" }, lips.Items.Where(i => i.IsActive).Select(i => i.ItemName));
 	}
 }

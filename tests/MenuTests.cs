@@ -15,11 +15,10 @@ public class MenuTests : GameTest
 		Assert.Equal("loading", Player.Scene);
 		string printed = Printed();
 		Assert.Contains("Audio: play sound_button at volume 1\nAds: removeAllBanners\nAds: ShowInterstitialIngame", printed.Replace("\r", ""));
+		float angle = Obj("Spinner").transform.eulerAngles.z;
 		Run("wait 0.3");
-		// -80 degrees a second, turned at each fixed step.
-		float steps = (360 - Obj("Spinner").transform.eulerAngles.z) / (80f / 30);
-		Assert.Equal(System.Math.Round(steps), steps, 2);
-		Assert.True(steps >= 10);
+		// -80 degrees a second times the frame time, at each of the 15 fixed steps in 0.3 seconds.
+		Assert.Equal(15 * 80f / 30, (angle - Obj("Spinner").transform.eulerAngles.z + 360) % 360, 2);
 		Run("wait 0.3");
 		Assert.Equal("game", Player.Scene);
 	}
@@ -73,12 +72,16 @@ public class GameMenuTests : GameTest
 	[Fact]
 	public void SoundOffMutesTheClicksAndSoundOnBringsThemBack()
 	{
-		Assert.Contains("Audio: play music_game (loop) at volume 1", Log.ToString());
+		Assert.Contains("Audio: play music_game (loop) at volume 1", Printed());
+		Run("click btn_item(Clone) 2");
 		Assert.Contains("Audio: play sound_stars at volume 1", Printed());
 		Run("click ButtonSoundIsOn", "wait 0.3");
 		Assert.Null(Obj("ButtonSoundIsOn"));
 		Run("click hat(Clone)");
 		Assert.Contains("Audio: play sound_button at volume 0", Printed());
+		// A restarted game shows the sound as it is.
+		Run("click ButtonRestart", "wait 0.5", "click ButtonStart", "wait 1");
+		Assert.Null(Obj("ButtonSoundIsOn"));
 		Run("click ButtonSoundIsOff", "wait 0.3", "click hat(Clone)");
 		Assert.EndsWith("Audio: play sound_button at volume 1", Printed().Split('\n').Last(l => l.StartsWith("Audio")).Trim());
 		Assert.NotNull(Obj("ButtonSoundIsOn"));

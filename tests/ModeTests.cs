@@ -7,6 +7,7 @@ public class ModeTests : GameTest
 	public ModeTests() : base("game") { Run("wait 1"); }
 
 	static string ShownBackground() => Obj("BGContainer").transform.Cast<Transform>().Single(t => t.gameObject.activeSelf).name;
+	static Vector2 Slot(string view) => ((RectTransform)Obj(view).transform).anchoredPosition;
 
 	[Fact]
 	public void MakeupModeZoomsInAndDressUpModeZoomsBack()
@@ -41,12 +42,16 @@ public class ModeTests : GameTest
 		Assert.Equal("scroll_panels_hide", Get<Animator>("ScrollPanels").State);
 		Assert.NotNull(Obj("BtnTakeShot"));
 		Assert.Null(Obj("BtnChangeBG"));
-		Assert.Equal(new Vector2(92, -200), ((RectTransform)Obj("BtnDressUpModeView").transform).anchoredPosition);
+		Assert.Equal(new Vector2(92, -200), Slot("BtnDressUpModeView"));
 
 		Run("drag - 700 300 600 300", "wait 1.2");
 		Assert.Equal("bg_3", ShownBackground());
-		Run("drag - 900 300 300 300", "wait 1.2");
+		// Each slides over the view's width, 10 units high at 1280 x 720, and fills the view.
+		Run("drag - 900 300 300 300");
+		Assert.Equal(10 * 1280 / 720f, Obj("bg_1").transform.position.x - Obj("bg_3").transform.position.x, 3);
+		Run("wait 1.2");
 		Assert.Equal("bg_1", ShownBackground());
+		Assert.Equal(new Vector3(10 * 1280 / 720f, 10, 0), Get<SpriteRenderer>("bg_1").bounds.size);
 		Run("drag - 900 300 300 300", "wait 1.2");
 		Assert.Equal("bg_2", ShownBackground());
 		Run("drag - 300 300 900 300", "wait 1.2");
@@ -57,6 +62,12 @@ public class ModeTests : GameTest
 		Assert.Equal("scroll_panels_show", Get<Animator>("ScrollPanels").State);
 		Assert.NotNull(Obj("BtnChangeBG"));
 		Assert.Null(Obj("BtnTakeShot"));
+		Assert.Equal(new Vector2(92, -68), Slot("BtnDressUpModeView"));
+
+		// Back from background mode to makeup, both mode buttons are in the upper slot too.
+		Run("click BtnMakeUpMode", "wait 1", "click BtnChangeBG", "click BtnMakeUpMode", "wait 1");
+		Assert.Equal(new Vector2(92, -68), Slot("BtnMakeUpModeView"));
+		Assert.Equal(new Vector2(92, -68), Slot("BtnDressUpModeView"));
 	}
 
 	[Fact]
