@@ -29,11 +29,13 @@ public abstract class GameTest : IDisposable
 	protected static GameObject Obj(string name) => GameObject.Find(name);
 	protected static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
-	/// <summary>What was printed since the last call.</summary>
+	int _read;
+
+	/// <summary>What was printed since the last call; Log keeps it all.</summary>
 	protected string Printed()
 	{
-		string s = Log.ToString();
-		Log.GetStringBuilder().Clear();
+		string s = Log.ToString().Substring(_read);
+		_read += s.Length;
 		return s;
 	}
 

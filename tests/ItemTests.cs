@@ -107,7 +107,7 @@ public class ItemTests : GameTest
 		Run("send GameLogic closeCategory 4");
 		Assert.All(Cat("eyes").IconButtons, b => Assert.False(b.activeSelf));
 		Run("send GameLogic openCategory 0", "send GameLogic onButtonDone");
-		Assert.All(game.Categories.SelectMany(c => c.IconButtons), b => Assert.Null(b.transform.parent));
+		Assert.All(game.Categories.SelectMany(c => c.IconButtons), b => { Assert.False(b.activeSelf); Assert.Null(b.transform.parent); });
 
 		Run("send GameLogic getCategoryIdByItem hat_1", "send GameLogic getCategoryIdByItem nothing");
 		Assert.Contains("getCategoryIdByItem => 1", Printed());

@@ -16,11 +16,12 @@ public class ScreenshotTests : GameTest
 		Run("click BtnChangeBG", "wait 0.5", "click BtnTakeShot");
 	}
 
-	static string Saved() => Directory.GetFiles(GameConfig.ScreenshotFolder).OrderBy(File.GetLastWriteTimeUtc).Last();
+	/// <summary>The files that this test's shots saved, in order.</summary>
+	string[] Saved() => Log.ToString().Split('\n').Where(l => l.StartsWith("ScreenshotManager: saved ")).Select(l => l.Substring(25).Trim()).ToArray();
 
 	public override void Dispose()
 	{
-		foreach (string file in Directory.GetFiles(GameConfig.ScreenshotFolder)) File.Delete(file);
+		foreach (string file in Saved()) File.Delete(file);
 		base.Dispose();
 	}
 
@@ -28,6 +29,7 @@ public class ScreenshotTests : GameTest
 	public void TheShotFlashesShowsThePreviewAndSavesAJpegThatShareSends()
 	{
 		Assert.True(view.IsActive);
+		Assert.Contains("Audio: play sound_screenshot at volume 1", Printed());
 		Assert.NotNull(Obj("Splash"));
 		Run("wait 1.5");
 		Assert.Null(Obj("Splash"));
@@ -39,17 +41,18 @@ public class ScreenshotTests : GameTest
 		Assert.Equal(911 / 1280f, preview.transform.localScale.x, 4);
 		Assert.Equal(1, preview.color.a, 3);
 
-		var jpeg = StbImageSharp.ImageInfo.FromStream(File.OpenRead(Saved())).Value;
+		var jpeg = StbImageSharp.ImageInfo.FromStream(new MemoryStream(File.ReadAllBytes(Saved().Last()))).Value;
 		Assert.Equal((1280, 720), (jpeg.Width, jpeg.Height));
 
 		// A second shot saves and shares once.
 		Run("click BtnClose", "click BtnClose", "click BtnTakeShot", "wait 1.5");
+		Assert.Equal(2, Saved().Length);
 		Printed();
 		Run("click BtnShare", "wait 0.3");
 		string intent = Printed().Split('\n').Single(l => l.StartsWith("startActivity"));
 		Assert.Contains("action=android.intent.action.SEND", intent);
 		Assert.Contains("SUBJECT=My new look in Candy Makeup Game", intent);
-		Assert.Contains("STREAM=file://" + Saved(), intent);
+		Assert.Contains("STREAM=file://" + Saved().Last(), intent);
 	}
 
 	[Fact]
@@ -84,7 +87,7 @@ public class ScreenshotTests : GameTest
 	public void ASavedFileLoadsIntoThePreview()
 	{
 		Run("wait 1.5");
-		view.setImgSprite(Saved(), 1280, 720);
+		view.setImgSprite(Saved().Last(), 1280, 720);
 		Run("wait 0.7");
 		Image preview = Get<Image>("ImgContent");
 		Assert.Equal((1280, 720), (preview.sprite.texture.width, preview.sprite.texture.height));
