@@ -33,7 +33,7 @@ public class ToolContainer : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
 		_zDistanceToCamera = Mathf.Abs(GameLogic.currentToolPosition.z - Camera.main.transform.position.z);
 		// Keeps the grab point under the pointer, so the tool does not jump its centre onto the
 		// finger when the drag starts.
-		_offsetToMouse = GameLogic.currentToolPosition - Camera.main.ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 0));
+		_offsetToMouse = GameLogic.currentToolPosition - Camera.main.ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y, _zDistanceToCamera));
 	}
 
 	public void OnDrag(PointerEventData eventData)

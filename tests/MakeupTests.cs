@@ -49,6 +49,8 @@ public class MakeupTests : GameTest
 		Run("wait 3");
 		Printed();
 		Run(AcrossTheLips);
+		// The tool stays on its own plane while it follows the pointer.
+		Assert.Equal(-9, Obj("ToolContainer").transform.position.z, 2);
 		Assert.True(Bites() > 2);
 		Assert.Equal(Bites(), Get<SpriteMask>("lips_makeup_prefab(Clone)").Parts.Count);
 		Assert.Contains("Enter Lips hit", Printed());
