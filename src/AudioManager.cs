@@ -55,6 +55,13 @@ public class AudioManager : MonoBehaviour
 		Messenger.AddListener(GameEvents.ITEM_ON, onItem);
 	}
 
+	private void OnDisable()
+	{
+		Messenger.RemoveListener(GameEvents.BUTTON_CLICK, onButtonClick);
+		Messenger.RemoveListener(GameEvents.BUTTON_SCREENSHOT, onButtonScreenshot);
+		Messenger.RemoveListener(GameEvents.ITEM_ON, onItem);
+	}
+
 	private void onButtonClick()
 	{
 		aSource_FX.PlayOneShot (SoundButton);

@@ -13,6 +13,11 @@ public static class Messenger
 		_listeners[eventType] = existing + handler;
 	}
 
+	public static void RemoveListener(string eventType, Callback handler)
+	{
+		if (_listeners.TryGetValue(eventType, out Callback existing)) _listeners[eventType] = existing - handler;
+	}
+
 	public static void Broadcast(string eventType)
 	{
 		if (_listeners.TryGetValue(eventType, out Callback handlers) && handlers != null) handlers();

@@ -93,7 +93,11 @@ public class GameMenuTests : GameTest
 		Run("click ButtonRestart", "wait 0.3");
 		Assert.Equal("menu", Player.Scene);
 		Assert.Contains("Ads: ShowInterstitialIngame", Printed());
-		// The menu's second audio manager gives way to the first: one click, one sound.
+		// The menu's second audio manager gives way to the first, and the first, disabled and
+		// enabled again, still plays one sound a click.
+		GameObject audio = Obj("AudioManager");
+		audio.SetActive(false);
+		audio.SetActive(true);
 		Run("click ButtonRate", "wait 0.3");
 		Assert.Equal(1, Printed().Split('\n').Count(l => l.StartsWith("Audio: play sound_button")));
 
