@@ -85,14 +85,22 @@ public class GameConfig
     {
         get
         {
-            // Only the Android path is checked and returned, whatever the platform.
+            // The app's own data folder on iOS, the folders above on Windows and Mac, and the
+            // Android gallery folder elsewhere.
             // CreateDirectory also makes missing parent folders and throws if the path cannot be
             // created, for example without storage permission.
-            if (!Directory.Exists(ANDROID_IMAGES_DIR))
+            string folder = ANDROID_IMAGES_DIR;
+            if (Application.platform == RuntimePlatform.IPhonePlayer)
+                folder = Application.persistentDataPath + "/";
+            else if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
+                folder = WINDOWS_IMAGES_DIR;
+            else if (Application.platform == RuntimePlatform.OSXPlayer || Application.platform == RuntimePlatform.OSXEditor)
+                folder = MAC_IMAGES_DIR;
+            if (!Directory.Exists(folder))
             {
-                Directory.CreateDirectory(ANDROID_IMAGES_DIR);
+                Directory.CreateDirectory(folder);
             }
-            return ANDROID_IMAGES_DIR;
+            return folder;
         }
     }
 }

@@ -478,6 +478,7 @@ namespace UnityEngine
 
 	public enum SystemLanguage { Arabic, Chinese, Dutch, English, French, German, Italian, Japanese, Korean, Polish, Portuguese, Russian, Spanish, Turkish, Unknown }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android }
 
 	public static class Application
 	{
@@ -488,6 +489,9 @@ namespace UnityEngine
 			{ "es", SystemLanguage.Spanish }, { "tr", SystemLanguage.Turkish } };
 
 		public static bool isPlaying => true;
+		/// <summary>The host plays an Android phone; its own data folder is the working folder.</summary>
+		public static RuntimePlatform platform => RuntimePlatform.Android;
+		public static string persistentDataPath => Directory.GetCurrentDirectory();
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		/// <summary>From LANG, as fr_FR.UTF-8; English when it is unset or C.</summary>
