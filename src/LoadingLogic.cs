@@ -23,7 +23,7 @@ public class LoadingLogic : MonoBehaviour {
 	{
 		Vector3 angle = AnimationGO.transform.rotation.eulerAngles;
 		// At -80 degrees per second the spinner turns clockwise, about 4.5 seconds per full turn.
-		angle.z += _rotationSpeed * Time.smoothDeltaTime;
+		angle.z += _rotationSpeed * Time.fixedDeltaTime;
 		AnimationGO.transform.rotation = Quaternion.Euler(angle);
 	}
 }

@@ -17,8 +17,8 @@ public class MenuTests : GameTest
 		Assert.Contains("Audio: play sound_button at volume 1\nAds: removeAllBanners\nAds: ShowInterstitialIngame", printed.Replace("\r", ""));
 		float angle = Obj("Spinner").transform.eulerAngles.z;
 		Run("wait 0.3");
-		// -80 degrees a second times the frame time, at each of the 15 fixed steps in 0.3 seconds.
-		Assert.Equal(15 * 80f / 30, (angle - Obj("Spinner").transform.eulerAngles.z + 360) % 360, 2);
+		// -80 degrees a second, over the 15 fixed steps of 0.02 seconds in 0.3 seconds.
+		Assert.Equal(15 * 80f * 0.02f, (angle - Obj("Spinner").transform.eulerAngles.z + 360) % 360, 2);
 		Run("wait 0.3");
 		Assert.Equal("game", Player.Scene);
 	}
