@@ -116,14 +116,17 @@ public class ShareScreenShot : MonoBehaviour
         _w = w;
         _h = h;
         // Only sizes the texture here. The file is loaded into it later in setImgSpriteCoroutine,
-        // and the sprite rect there uses _w and _h.
+        // and the sprite rect there uses _w and _h. The previous preview's texture goes first.
+        if (_texture != null) Destroy(_texture);
         _texture = new Texture2D(_w, _h);
         StartCoroutine("setImgSpriteCoroutine");
     }
 
     public void setImgSprite(Texture2D texture, string filePath)
     {
-        // Works on a copy, so the preview's texture is separate from the caller's.
+        // Works on a copy, so the preview's texture is separate from the caller's. The previous
+        // preview's copy goes first.
+        if (_texture != null) Destroy(_texture);
         _texture = Instantiate(texture);
         _filePath = filePath;
         Image imgCantect = ImgContent.GetComponent<Image>();
@@ -149,6 +152,7 @@ public class ShareScreenShot : MonoBehaviour
         WWW www = new WWW("file://" + _filePath);
         yield return www;
         www.LoadImageIntoTexture(_texture);
+        www.Dispose();
 
         Image _imgCantect = ImgContent.GetComponent<Image>();
         RectTransform _rtCaontent = ImgContent.GetComponent<RectTransform>();

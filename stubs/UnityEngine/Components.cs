@@ -172,7 +172,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Reads file:// addresses from the disk; images decode with StbImageSharp.</summary>
-	public class WWW : AsyncOperation
+	public class WWW : AsyncOperation, IDisposable
 	{
 		public byte[] bytes { get; private set; }
 		public string error { get; private set; }
@@ -195,6 +195,7 @@ namespace UnityEngine
 					texture.SetPixel(x, y, new Color(image.Data[i] / 255f, image.Data[i + 1] / 255f, image.Data[i + 2] / 255f, image.Data[i + 3] / 255f));
 				}
 		}
+		public void Dispose() { bytes = null; }
 	}
 
 	/// <summary>The phone, played plainly: setters and putExtra keep what they are given, java.io.File
