@@ -45,7 +45,7 @@ public class GameLogic : MonoBehaviour {
 	
 	public GameObject BGContainer;
 	private GameObject[] Backgrounds;
-	private int currentGB = 0;
+	private int currentBG = 0;
 	
 	public GameObject ToolContainer;
 	public GameObject PhotoFrame;
@@ -78,7 +78,7 @@ public class GameLogic : MonoBehaviour {
 	private int _item_butt_height = 170;
 	private int _item_butt_width = 100;
 	private int _makeUp_image_width = 200;
-	private int _butt_scpacing = 50;
+	private int _butt_spacing = 50;
 	private int _makeup_butt_spacing = 70;
     private int _butt_padding = 80;
 	private int _butt_padding_left = 10;
@@ -176,17 +176,17 @@ public class GameLogic : MonoBehaviour {
 
 		// Wraps around both ways. With 3 backgrounds, index 2 plus 1 becomes 0 and index 0 minus 1
 		// becomes 2.
-		int newGB = currentGB + direction;
-		newGB = newGB<0 ? Backgrounds.Length-1 : newGB;
-		newGB = newGB >= Backgrounds.Length ? 0 : newGB ;
+		int newBG = currentBG + direction;
+		newBG = newBG<0 ? Backgrounds.Length-1 : newBG;
+		newBG = newBG >= Backgrounds.Length ? 0 : newBG ;
 		
-		// The outgoing background is hidden before the incoming one is shown, and currentGB only
+		// The outgoing background is hidden before the incoming one is shown, and currentBG only
 		// moves once both calls are made.
-		Backgrounds[currentGB].GetComponent<BGSwipeAnimation>().hideBG();
-		Backgrounds[newGB].GetComponent<BGSwipeAnimation>().showBG();
+		Backgrounds[currentBG].GetComponent<BGSwipeAnimation>().hideBG();
+		Backgrounds[newBG].GetComponent<BGSwipeAnimation>().showBG();
 		
-		currentGB = newGB;
-		BackGround = Backgrounds[currentGB];
+		currentBG = newBG;
+		BackGround = Backgrounds[currentBG];
 	}
 	
 	// ------------------------------------------------------ UI METHODS ---------------------------------------------------------
@@ -214,9 +214,9 @@ public class GameLogic : MonoBehaviour {
 		
 		// The last background in name order is the one visible at start; every other one was
 		// deactivated above.
-		currentGB = Backgrounds.Length-1;
-		Backgrounds[currentGB].SetActive(true);
-		BackGround = Backgrounds[currentGB];
+		currentBG = Backgrounds.Length-1;
+		Backgrounds[currentBG].SetActive(true);
+		BackGround = Backgrounds[currentBG];
 		
 		BtnTakeShot.SetActive(false);
 	
@@ -232,7 +232,7 @@ public class GameLogic : MonoBehaviour {
 		// Every category gets its items panel here, which also sets ItemsScrollPanel and each
 		// item's IconButton used later by setItem.
 		foreach (Category cat in Categories){
-			creaetItemsScrollView(cat);
+			createItemsScrollView(cat);
 		}
 		
 		showSubCategoryButtons(DRESSUPCAT);
@@ -265,7 +265,7 @@ public class GameLogic : MonoBehaviour {
 		BtnDressUpModeRight.GetComponent<Button>().onClick.AddListener(()=> {enterDressUpMode(); });
 		
 		BtnMakeUpMode.GetComponent<Button>().onClick.AddListener(()=> { enterMakeUpMode(); });
-		BtnChangeBG.GetComponent<Button>().onClick.AddListener(()=> { enterChamgeBGMode(); });
+		BtnChangeBG.GetComponent<Button>().onClick.AddListener(()=> { enterChangeBGMode(); });
 		
 		
 		BtnTakeShot.GetComponent<Button>().onClick.AddListener(()=> { onButtonScreenshot(); });
@@ -423,7 +423,7 @@ public class GameLogic : MonoBehaviour {
 		HResDoll.SetActive(false);		
 	}
 	
-	void enterChamgeBGMode(){
+	void enterChangeBGMode(){
 		Messenger.Broadcast(GameEvents.BUTTON_CLICK);
 		// Tools are only in use in makeup mode, so only that state needs them hidden.
 		if (gameState == EDIT_MAKEUP_STATE){
@@ -463,7 +463,7 @@ public class GameLogic : MonoBehaviour {
 				// than the loop variable.
 				int _cat_id = _category.CategoryID;
 				
-				_catButton.GetComponent<Button>().onClick.AddListener(()=>{ onCtegoryBtnPressed(_cat_id); });
+				_catButton.GetComponent<Button>().onClick.AddListener(()=>{ onCategoryBtnPressed(_cat_id); });
 				
 				_catButton.transform.SetParent(_subcatScrollViewGO.transform, false);
 			}
@@ -478,14 +478,14 @@ public class GameLogic : MonoBehaviour {
 		
 		subCatScrollViews.Add(subCatName, _subcatScrollViewGO);
 	}
-	void onCtegoryBtnPressed(int cat_id){
+	void onCategoryBtnPressed(int cat_id){
 		Messenger.Broadcast(GameEvents.BUTTON_CLICK);
 		showCategoryItemButtons(cat_id);
 	}
 	
 	void createSwipeMask(Category cat, Item item){
 
-		// A mask is built once per item and reused until clearCtegory destroys it.
+		// A mask is built once per item and reused until clearCategory destroys it.
 		if (!item.ItemMask){
 
 			GameObject _itemMask = Instantiate(Resources.Load(cat.CategoryName + "_makeup_prefab")) as GameObject;
@@ -508,7 +508,7 @@ public class GameLogic : MonoBehaviour {
 		}
 	}
 	
-	void creaetItemsScrollView(Category category){
+	void createItemsScrollView(Category category){
 		GameObject _itemsScrollGO = new GameObject(category.SubCatName + "ScrollView", typeof(LayoutElement), typeof(Image));
 		Image __imgComponent = _itemsScrollGO.GetComponent<Image>();
 		__imgComponent.color = new Color(1f,1f,1f,0);
@@ -755,7 +755,7 @@ public class GameLogic : MonoBehaviour {
 		// Leaving a swipe-show category in makeup mode, or leaving makeup for dress-up, commits or
 		// discards its masks before switching.
 		if (_currentCategory != null && _currentCategory.UseSwipeShow && gameState != EDIT_DRESSUP_STATE){
-			clearCtegory(_currentCategory);
+			clearCategory(_currentCategory);
 		}
 		hideAllTools();
 		foreach (Category cat in Categories){
@@ -939,7 +939,7 @@ public class GameLogic : MonoBehaviour {
 		
 		if (_currentCategory != null && _currentCategory.CategoryID == _cat.CategoryID && _currentCategory.UseSwipeShow){
 			if (_currentCategory.UseSwipeShow && gameState == EDIT_MAKEUP_STATE)
-				clearCtegory(_currentCategory);
+				clearCategory(_currentCategory);
 		}
 
 		// Choosing an item empties every conflicting category entirely.
@@ -980,7 +980,7 @@ public class GameLogic : MonoBehaviour {
 		_item.RemoveItem();
 	}
 	
-	void clearCtegory(Category category){
+	void clearCategory(Category category){
 		foreach (Item item in category.Items){
 			if (item.ItemMask ){
 				
