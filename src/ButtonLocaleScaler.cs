@@ -9,14 +9,14 @@ public class ButtonLocaleScaler : MonoBehaviour
     private Text _buttonTextTxt;
     private RectTransform _buttonBgRT;
     private RectTransform _buttonTextRT;
-    private Vector2 _oldSzie;
+    private Vector2 _oldSize;
 
     void Start()
     {
         _buttonTextTxt = ButtonTextGO.GetComponent<Text>();
         _buttonBgRT = gameObject.GetComponent<RectTransform>();
         _buttonTextRT = ButtonTextGO.GetComponent<RectTransform>();
-        _oldSzie = _buttonBgRT.sizeDelta;
+        _oldSize = _buttonBgRT.sizeDelta;
     }
 
     /// <summary>
@@ -26,7 +26,7 @@ public class ButtonLocaleScaler : MonoBehaviour
     {
         if (Application.systemLanguage == SystemLanguage.English)
             return;
-        Vector2 newSize = new Vector2(PaddingLeft + PaddingRight + _buttonTextRT.sizeDelta.x, _oldSzie.y);
+        Vector2 newSize = new Vector2(PaddingLeft + PaddingRight + _buttonTextRT.sizeDelta.x, _oldSize.y);
         // Shrink the caption so padding plus text fits the background: width 300, padding 50+50
         // and text 250 give (300-100)/250 = 0.8. sizeDelta ignores localScale, so each frame gives
         // the same value.

@@ -1123,7 +1123,7 @@ public class GameLogic : MonoBehaviour {
 	
 	public void onButtonScreenshot(){
 		ShareScreenShot _shareScreenshotView = ScreenShotView.GetComponent<ShareScreenShot>();
-		_shareScreenshotView.showSplah();
+		_shareScreenshotView.showSplash();
 		// Subscribed once however many shots are taken, so each shot saves and shares once.
 		_shareScreenshotView.animationCompleteEvent -= createScreenShot;
 		_shareScreenshotView.shareEvent -= onButtonShare;

@@ -24,7 +24,7 @@ public class Item
 	private bool _IsActive;
 
 	private Vector3 _toolPos;
-	private float _toolDefaultZAgle;
+	private float _toolDefaultZAngle;
 
 	private const string _SUBCAT_STRING = "subcat["; 
 	
@@ -48,7 +48,7 @@ public class Item
 
 		// Tool z is fixed at -9 whatever the caller passes, since only x and y come in.
 		_toolPos = new Vector3(toolPosition.x, toolPosition.y, -9);
-		_toolDefaultZAgle = toolDefaultZAngle;
+		_toolDefaultZAngle = toolDefaultZAngle;
 	}
 	
 	public int Depth
@@ -202,15 +202,15 @@ public class Item
 			// in 0.35 s.
 			ItemTool.transform.parent.position = new Vector3(_toolPos.x+5f, _toolPos.y, _toolPos.z);		//move it right
 
-			ItemTool.transform.parent.localRotation = Quaternion.Euler(0,0,_toolDefaultZAgle);				//Apply default Z angle from Item groups in Game Logic
+			ItemTool.transform.parent.localRotation = Quaternion.Euler(0,0,_toolDefaultZAngle);				//Apply default Z angle from Item groups in Game Logic
 			LeanTween.move(_ItemTool.transform.parent.gameObject, _toolPos, 0.35f);				//Slowly bring it into screen from right
 		}
 
 
 		if(GameLogic.ShowHint == true)
 		{
-			Transform _emojiHintAnimationTr = ItemTool.transform.parent.FindChild("hintAnimation");
-			HintAnimator _hintAnimator = _emojiHintAnimationTr.GetComponent<HintAnimator>();
+			Transform _hintAnimationTr = ItemTool.transform.parent.FindChild("hintAnimation");
+			HintAnimator _hintAnimator = _hintAnimationTr.GetComponent<HintAnimator>();
 			_hintAnimator.PlayHintAnimation(_toolPos);
 		}
 

@@ -29,7 +29,7 @@ public class ItemButtonClass : MonoBehaviour,IPointerDownHandler, IPointerUpHand
 	private Vector3 _shiftPosition;
 	private float _selectedXPos;
 	private float _normalXPos;
-	private float _noramalScale = 1;
+	private float _normalScale = 1;
 	private float _selectedScale = 1.3f;
 	private float _selectAnimTime = 0.3f;
 
@@ -84,7 +84,7 @@ public class ItemButtonClass : MonoBehaviour,IPointerDownHandler, IPointerUpHand
 	}
 	
 	public float NormalScale{
-		set{_noramalScale = value;}
+		set{_normalScale = value;}
 	}
 	
 	public float SelectedScale{
@@ -202,7 +202,7 @@ public class ItemButtonClass : MonoBehaviour,IPointerDownHandler, IPointerUpHand
 		
 		float _yPos = this.transform.position.y;
 			
-		float _selectedXScale = _selected?_selectedScale:_noramalScale;
+		float _selectedXScale = _selected?_selectedScale:_normalScale;
 			
 		float _scaleVal;
 		float _diff = _selectedXScale - _minScale ;

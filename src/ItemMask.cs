@@ -56,8 +56,8 @@ public class ItemMask : MonoBehaviour
     private float _minVertZAngle = 15.0f;
     private float _defaultZAngle = 25.0f;
     private float _shakeDamp = -720f;
-    private float _minDelaAxis = 0.1f;
-    private float _returmSpeed = 10f;
+    private float _minDeltaAxis = 0.1f;
+    private float _returnSpeed = 10f;
 
     // Use this for initialization
     void Start()
@@ -79,7 +79,7 @@ public class ItemMask : MonoBehaviour
         {
             // With no contact, the tool eases back to the default angle; unscaled time keeps this
             // working at timeScale 0.
-            _tool.transform.rotation = Quaternion.Lerp(_tool.transform.rotation, Quaternion.Euler(0, 0, _defaultZAngle), Time.unscaledDeltaTime * _returmSpeed);
+            _tool.transform.rotation = Quaternion.Lerp(_tool.transform.rotation, Quaternion.Euler(0, 0, _defaultZAngle), Time.unscaledDeltaTime * _returnSpeed);
         }
     }
 
@@ -130,7 +130,7 @@ public class ItemMask : MonoBehaviour
                     _maxZAngle = _maxVertZAngle;
                 }
 
-                if (Mathf.Abs(axis) >= _minDelaAxis)
+                if (Mathf.Abs(axis) >= _minDeltaAxis)
                 {
                     Vector3 euler = _tool.transform.rotation.eulerAngles;
                     // Example: axis 0.2 and a 0.016 s frame give 0.2 * -720 * 0.016 = -2.3

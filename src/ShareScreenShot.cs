@@ -129,18 +129,18 @@ public class ShareScreenShot : MonoBehaviour
         if (_texture != null) Destroy(_texture);
         _texture = Instantiate(texture);
         _filePath = filePath;
-        Image imgCantect = ImgContent.GetComponent<Image>();
-        RectTransform rtCaontent = ImgContent.GetComponent<RectTransform>();
+        Image imgContent = ImgContent.GetComponent<Image>();
+        RectTransform rtContent = ImgContent.GetComponent<RectTransform>();
 
-        imgCantect.sprite = Sprite.Create(_texture, new Rect(0, 0, _texture.width, _texture.height), new Vector2(0.5f, 0.5f));
+        imgContent.sprite = Sprite.Create(_texture, new Rect(0, 0, _texture.width, _texture.height), new Vector2(0.5f, 0.5f));
         resizePreview();
 
         ImgContent.SetActive(true);
         // Starts fully transparent so the tween fades alpha from 0 to 1 over 0.5 s, keeping the
         // RGB.
-        imgCantect.color = new Color(imgCantect.color.r, imgCantect.color.g, imgCantect.color.b, 0);
+        imgContent.color = new Color(imgContent.color.r, imgContent.color.g, imgContent.color.b, 0);
 
-        LeanTween.color(rtCaontent, new Color(imgCantect.color.r, imgCantect.color.g, imgCantect.color.b, 1), 0.5f).setOnComplete(onSetImgSpriteComplete);
+        LeanTween.color(rtContent, new Color(imgContent.color.r, imgContent.color.g, imgContent.color.b, 1), 0.5f).setOnComplete(onSetImgSpriteComplete);
     }
 
     void onSetImgSpriteComplete()
@@ -154,17 +154,17 @@ public class ShareScreenShot : MonoBehaviour
         www.LoadImageIntoTexture(_texture);
         www.Dispose();
 
-        Image _imgCantect = ImgContent.GetComponent<Image>();
-        RectTransform _rtCaontent = ImgContent.GetComponent<RectTransform>();
+        Image imgContent = ImgContent.GetComponent<Image>();
+        RectTransform rtContent = ImgContent.GetComponent<RectTransform>();
 
-        _imgCantect.sprite = Sprite.Create(_texture, new Rect(0, 0, _w, _h), new Vector2(0.5f, 0.5f));
+        imgContent.sprite = Sprite.Create(_texture, new Rect(0, 0, _w, _h), new Vector2(0.5f, 0.5f));
         resizePreview();
 
-        _imgCantect.color = new Color(_imgCantect.color.r, _imgCantect.color.g, _imgCantect.color.b, 0);
-        LeanTween.color(_rtCaontent, new Color(_imgCantect.color.r, _imgCantect.color.g, _imgCantect.color.b, 1), 0.5f);
+        imgContent.color = new Color(imgContent.color.r, imgContent.color.g, imgContent.color.b, 0);
+        LeanTween.color(rtContent, new Color(imgContent.color.r, imgContent.color.g, imgContent.color.b, 1), 0.5f);
     }
 
-    public void showSplah()
+    public void showSplash()
     {
         IsActive = true;
         Splash.SetActive(true);
@@ -208,7 +208,7 @@ public class ShareScreenShot : MonoBehaviour
         LeanTween.rotate(ScreenshotContentGO, Vector3.zero, 0.25f).setDelay(0.25f);
         // Same alpha as the earlier tint tween. It ends 0.7 s after start and raises
         // animationCompleteEvent.
-        LeanTween.color(rtBg, new Color(0, 0, 0, 0.4f), 0.35f).setDelay(0.35f).setOnComplete(onImageViewAnimationComlete);
+        LeanTween.color(rtBg, new Color(0, 0, 0, 0.4f), 0.35f).setDelay(0.35f).setOnComplete(onImageViewAnimationComplete);
     }
 
     void showCaption()
@@ -216,7 +216,7 @@ public class ShareScreenShot : MonoBehaviour
 
     }
 
-    void onImageViewAnimationComlete()
+    void onImageViewAnimationComplete()
     {
         if (animationCompleteEvent != null)
             animationCompleteEvent();

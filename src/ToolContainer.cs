@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 public class ToolContainer : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
 {
 	public static GameObject DraggedInstance;
-	private float _backAminTime = 0.25f;
+	private float _backAnimTime = 0.25f;
 	private Vector3 _offsetToMouse;
 	private float _zDistanceToCamera;
 
@@ -66,7 +66,7 @@ public class ToolContainer : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
 		_offsetToMouse = Vector3.zero;
 		
 		// Springs back to the rest position over 0.25 seconds rather than snapping.
-		LeanTween.move (gameObject, GameLogic.currentToolPosition, _backAminTime).setEase(LeanTweenType.easeInOutCirc);
+		LeanTween.move (gameObject, GameLogic.currentToolPosition, _backAnimTime).setEase(LeanTweenType.easeInOutCirc);
 	}
 
 	public void resetToolPosition()
