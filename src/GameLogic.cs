@@ -203,8 +203,7 @@ public class GameLogic : MonoBehaviour {
 		
 		// Backgrounds are ordered by object name, so renaming children changes the swipe order and
 		// which one shows first.
-		var BGArray = BGContainer.transform;
-		Backgrounds = BGArray.Cast<Transform>().Select(t=>t.gameObject).OrderBy(t=>t.name).ToArray();
+		Backgrounds = BGContainer.transform.Cast<Transform>().Select(t=>t.gameObject).OrderBy(t=>t.name).ToArray();
 		
 		foreach (GameObject BG in Backgrounds){
 			BG.AddComponent<BGSwipeAnimation>();
@@ -510,9 +509,8 @@ public class GameLogic : MonoBehaviour {
 	
 	void createItemsScrollView(Category category){
 		GameObject _itemsScrollGO = new GameObject(category.SubCatName + "ScrollView", typeof(LayoutElement), typeof(Image));
-		Image __imgComponent = _itemsScrollGO.GetComponent<Image>();
-		__imgComponent.color = new Color(1f,1f,1f,0);
-		LayoutElement _layoutElement = _itemsScrollGO.GetComponent<LayoutElement>();
+		Image _imgComponent = _itemsScrollGO.GetComponent<Image>();
+		_imgComponent.color = new Color(1f,1f,1f,0);
 		
 		RectTransform _itemsScrollRT = _itemsScrollGO.GetComponent<RectTransform>();
 			                  _itemsScrollRT.pivot = _itemsScrollRT.anchorMax = _itemsScrollRT.anchorMin = new Vector2(0.5f, 1);
@@ -585,23 +583,23 @@ public class GameLogic : MonoBehaviour {
 			_itBg.SetActive(category.UseItemButtonsBG);
 			
 			RectTransform itemSpriteRT = _itemSprite.rectTransform;
-			Vector2 itemButtonRectTransform = itemSpriteRT.sizeDelta;
+			Vector2 itemSpriteSize = itemSpriteRT.sizeDelta;
 			float itemScale = 1;
 			// Icons wider than 100 are shrunk to 100 wide unless a background or dedicated button
 			// is used. A 250-wide sprite gets scale 0.4.
-			if (itemButtonRectTransform.x > 100 && !category.UseItemButtonsBG && item.ItemButton == null){
-				itemScale = 100/(itemButtonRectTransform.x);
+			if (itemSpriteSize.x > _item_butt_width && !category.UseItemButtonsBG && item.ItemButton == null){
+				itemScale = _item_butt_width/(itemSpriteSize.x);
 			} else {
-				Debug.Log("X size: "+itemButtonRectTransform.x);
+				Debug.Log("X size: "+itemSpriteSize.x);
 			}
 
 			if (category.SubCatName == DRESSUPCAT){
 				// Dress-up buttons are spaced by their scaled height and shifted to centre on a
 				// 100-tall slot. A 300-tall sprite at 0.4 is 120 tall and moves down (120 − 100) /
 				// 2 = 10.
-				_itemButtonRT.position = new Vector3(0, _yPos - ((itemButtonRectTransform.y*itemScale)-100)/2);
-				_yPos -= category.ButtonSpacing + (itemScale*itemButtonRectTransform.y);
-				_itemScrollPanelHeight += category.ButtonSpacing + itemScale*itemButtonRectTransform.y;
+				_itemButtonRT.position = new Vector3(0, _yPos - ((itemSpriteSize.y*itemScale)-100)/2);
+				_yPos -= category.ButtonSpacing + (itemScale*itemSpriteSize.y);
+				_itemScrollPanelHeight += category.ButtonSpacing + itemScale*itemSpriteSize.y;
 			} else {
 				_itemButtonRT.position = new Vector3(0, _yPos);
 				// Makeup buttons use a fixed step of spacing plus 170 / 2 = 85.
@@ -676,7 +674,7 @@ public class GameLogic : MonoBehaviour {
 		SpriteRenderer _spriteRenderer = itmSpriteGO.GetComponent<SpriteRenderer>();
 		// Scales the sprite to appear 100 wide, matching the icon size. A 400-wide sprite gets
 		// 0.25.
-		float scale = 100 / _spriteRenderer.sprite.rect.width;
+		float scale = _item_butt_width / _spriteRenderer.sprite.rect.width;
 		
 		Vector3 originalPosition = new Vector3(itmSpriteGO.transform.position.x, itmSpriteGO.transform.position.y, itmSpriteGO.transform.position.z);
 		Vector3 originalScale = new Vector3(itmSpriteGO.transform.localScale.x, itmSpriteGO.transform.localScale.y, 1);
@@ -784,12 +782,10 @@ public class GameLogic : MonoBehaviour {
 		
 		foreach (ItemGroup itemGroup in ItemGroups){
 			
-			int _i = i;
-
             Debug.Log("itemGroup.Depth: " + itemGroup.Depth);
 			// A category's id is its index in ItemGroups, so ids run 0 to n−1 and match list
 			// positions.
-			_category = new Category(itemGroup, _i);
+			_category = new Category(itemGroup, i);
 			_category.MaskPrefabName = itemGroup.MaskPrefabName;
 			
 			Categories.Add(_category);
@@ -988,15 +984,12 @@ public class GameLogic : MonoBehaviour {
 				
 				// Any child under "mask_parts" counts as the item having been painted. That item
 				// becomes the category's current item and its sprites are shown.
-				bool _map = (_maskGroup.childCount == 0) ? false : true;
-				
-				if (_map){
+				if (_maskGroup.childCount != 0){
 					category.CurrentItemID = item.ItemID;
 					if (item.HResItemSprite){
 						item.HResItemSprite.SetActive(true);
 					}
 					item.ItemSprite.SetActive(true);
-					_map = false;
 				}
 
 				// Destroyed immediately so later ItemMask checks in the same frame already see it
@@ -1222,11 +1215,11 @@ public class GameLogic : MonoBehaviour {
 		AndroidJavaObject uriObject = new AndroidJavaObject("java.io.File", screenshotPath);
 		AndroidJavaObject uriP = uriClass.CallStatic<AndroidJavaObject>("fromFile", uriObject);
 		
-		bool _exit = uriObject.Call<bool>("exists");
-		Debug.Log("File exist : "+_exit);
+		bool _exists = uriObject.Call<bool>("exists");
+		Debug.Log("File exist : "+_exists);
 		
 		// If the file is missing, the share still goes out with text only.
-		if (_exit){
+		if (_exists){
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriP);
 		}
 		
