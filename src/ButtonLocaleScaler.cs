@@ -26,7 +26,6 @@ public class ButtonLocaleScaler : MonoBehaviour
     {
         if (Application.systemLanguage == SystemLanguage.English)
             return;
-        Vector2 newSize = new Vector2(PaddingLeft + PaddingRight + _buttonTextRT.sizeDelta.x, _oldSize.y);
         // Shrink the caption so padding plus text fits the background: width 300, padding 50+50
         // and text 250 give (300-100)/250 = 0.8. sizeDelta ignores localScale, so each frame gives
         // the same value.

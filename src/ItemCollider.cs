@@ -5,7 +5,7 @@ public class ItemCollider : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Collider collider = GetComponent<Collider>();
+
     }
 
     // Update is called once per frame

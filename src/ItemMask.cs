@@ -157,7 +157,7 @@ public class ItemMask : MonoBehaviour
         GameObject bite = new GameObject("Bite");
         bite.transform.parent = transform.FindChild("mask_parts");
         bite.transform.position = pos;
-        SpriteMaskingPart spriteMaskingPart = bite.AddComponent<SpriteMaskingPart>();
+        bite.AddComponent<SpriteMaskingPart>();
         SpriteRenderer spriteRenderer = bite.AddComponent<SpriteRenderer>();
         spriteRenderer.sprite = brush;
         gameObject.GetComponent<SpriteMask>().update();

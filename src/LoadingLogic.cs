@@ -16,7 +16,7 @@ public class LoadingLogic : MonoBehaviour {
 		AdPluginsManager.Instance.ShowInterstitialIngame();
         // The returned operation is not kept; the "game" scene replaces this one once loading
         // completes.
-        AsyncOperation async = Application.LoadLevelAsync("game");
+        Application.LoadLevelAsync("game");
 	}
 	
 	void FixedUpdate ()

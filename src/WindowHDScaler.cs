@@ -9,7 +9,6 @@ public class WindowHDScaler : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        RectTransform _thisContentRectTransform = GetComponent<RectTransform>();
         float _screenHeightInch = Screen.height / Screen.dpi;
 
         // Shrinks to 70% only on screens denser than 120 dpi, at least 720 px tall, and under 4
