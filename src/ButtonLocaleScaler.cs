@@ -9,14 +9,12 @@ public class ButtonLocaleScaler : MonoBehaviour
     private Text _buttonTextTxt;
     private RectTransform _buttonBgRT;
     private RectTransform _buttonTextRT;
-    private Vector2 _oldSize;
 
     void Start()
     {
         _buttonTextTxt = ButtonTextGO.GetComponent<Text>();
         _buttonBgRT = gameObject.GetComponent<RectTransform>();
         _buttonTextRT = ButtonTextGO.GetComponent<RectTransform>();
-        _oldSize = _buttonBgRT.sizeDelta;
     }
 
     /// <summary>
